@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class InteractObject : MonoBehaviour
+{
+    private bool playerInRange = false;
+
+    void Update()
+    {
+        if (playerInRange && Input.GetButtonDown("Fire1"))
+        {
+            LevelManager result = FindObjectOfType<LevelManager>();
+            result.PlayerInteraction(this.gameObject);
+        }
+    }
+
+    private void OnTriggerEnter2D(Collider2D other)
+    {
+        if (other.CompareTag("Player"))  // Make sure your player has this tag
+        {
+            playerInRange = true;
+        }
+    }
+
+    private void OnTriggerExit2D(Collider2D other)
+    {
+        if (other.CompareTag("Player"))
+        {
+            playerInRange = false;
+        }
+    }
+}
