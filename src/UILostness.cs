@@ -92,6 +92,7 @@ public class UILostness : MonoBehaviour
         // Get the current percentage for the progress fill
         float lostnessPercentage = currentLostness / maxLostness;
         float lostnessPercentageStage = lostnessPercentage * 100f; // Convert percentage (0-1) to percentage (0-100)
+        playerManager.GetComponent<PlayerManager>().currentLostness = currentLostness;
 
         // Update the progress fill color using the gradient
         Color fillColor = lostnessGradient.Evaluate(lostnessPercentage);
@@ -186,6 +187,8 @@ public class UILostness : MonoBehaviour
         {
             flashlightStageImage.sprite = flashlightStages[0]; // Image for normal battery level
         }
+
+        playerManager.GetComponent<PlayerManager>().currentBattery = currentBattery;
 
         // Update the battery slider
         if (batterySlider != null)
