@@ -214,6 +214,7 @@ namespace UnityEngine
             PlayerPrefs.values.Clear();
             Screen.currentResolution = Screen.resolutions[1];
             Screen.fullScreen = true;
+            QualitySettings.level = 0;
             Application.quit = false;
         }
 
