@@ -50,7 +50,9 @@ namespace UnityEngine
             return component;
         }
 
-        public T GetComponent<T>() where T : class => components.OfType<T>().FirstOrDefault();
+        // As in Unity, a destroyed object can't be reached through an old reference.
+        public T GetComponent<T>() where T : class =>
+            destroyed ? throw new InvalidOperationException($"The object {name} has been destroyed but you are still trying to access it.") : components.OfType<T>().FirstOrDefault();
 
         public T[] GetComponents<T>() where T : class => components.OfType<T>().ToArray();
 
