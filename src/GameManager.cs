@@ -90,6 +90,9 @@ public class GameManager : MonoBehaviour
 
     public void LoadMenu()
     {
+        // A new run starts from the menu: its guesses start over
+        actualGuesses = 0;
+        actualRightGuesses = 0;
         StartCoroutine(LoadLevel(0));
     }
 

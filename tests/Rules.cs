@@ -41,7 +41,7 @@ public class Rules : Play
     [Theory]
     [InlineData(3, 5)] // the tenth guess is counted too, but three right guesses win first
     [InlineData(2, 4)]
-    public void SpotLevelStartChecksTheWinBeforeTheLoss(int rightGuesses, int ending)
+    public void SpotLevelStartChecksTheWinBeforeTheLossOfThisRunOnly(int rightGuesses, int ending)
     {
         Game.Start(2);
         GameManager.instance.actualRightGuesses = rightGuesses;
@@ -49,5 +49,12 @@ public class Rules : Play
         Walk(6, -3);
         Game.Wait(2.2f);
         Assert.Equal(Ending(ending), Get<TextMeshProUGUI>("EndingText").text);
+        Game.Click("OnButtonClickLoadMenu");
+        Game.Wait(1.1f);
+        Game.Click("OnButtonClickLoadNextLevel");
+        Game.Wait(1.1f);
+        Walk(6, 4);
+        Game.Wait(2.2f);
+        Assert.Equal(2, Scene);
     }
 }
