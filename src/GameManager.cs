@@ -116,8 +116,8 @@ public class GameManager : MonoBehaviour
     {
         if (collision.gameObject.tag == "Player" )
         {
-            PlayerPrefs.SetFloat("lostnessOnStartLvl", player.GetComponent<PlayerManager>().currentLostness);
-            PlayerPrefs.SetFloat("batteryOnStartLvl", player.GetComponent<PlayerManager>().currentBattery);
+            PlayerPrefs.SetFloat("lostnessOnStartLvl", collision.gameObject.GetComponent<PlayerManager>().currentLostness);
+            PlayerPrefs.SetFloat("batteryOnStartLvl", collision.gameObject.GetComponent<PlayerManager>().currentBattery);
             LoadNextLevel();            
         }
     }

@@ -233,6 +233,15 @@ public class Jobs : Play
         Assert.InRange((float)PlayerPrefs.values["batteryOnStartLvl"], 70f, 85f);
         Game.Wait(1.1f);
         Assert.Equal(2, Scene);
+        Game.Wait(61);
+        Game.Click("OnButtonClickLoadMenu");
+        Game.Wait(1.1f);
+        Game.Click("OnButtonClickLoadNextLevel");
+        Game.Wait(1.1f);
+        Walk(0, -4);
+        Assert.Equal(100f, (float)PlayerPrefs.values["batteryOnStartLvl"]);
+        Game.Wait(1.1f);
+        Assert.Equal(2, Scene);
     }
 
     [Fact] // job 15, and Fire1 away from every spot finds nothing
