@@ -234,10 +234,7 @@ public class Jobs : Play
         Game.Wait(1.1f);
         Assert.Equal(2, Scene);
         Game.Wait(61);
-        Game.Click("OnButtonClickLoadMenu");
-        Game.Wait(1.1f);
-        Game.Click("OnButtonClickLoadNextLevel");
-        Game.Wait(1.1f);
+        NewRunFromTheMenu();
         Walk(0, -4);
         Assert.Equal(100f, (float)PlayerPrefs.values["batteryOnStartLvl"]);
         Game.Wait(1.1f);

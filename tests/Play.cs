@@ -41,5 +41,14 @@ public abstract class Play
         Engine.Frame();
     }
 
+    // From an ending back to the menu, then on to the first level, as a player starts a new run.
+    protected static void NewRunFromTheMenu()
+    {
+        Game.Click("OnButtonClickLoadMenu");
+        Game.Wait(1.1f);
+        Game.Click("OnButtonClickLoadNextLevel");
+        Game.Wait(1.1f);
+    }
+
     protected static string Ending(int number) => $"Ending {number}: {Game.endings[number]}";
 }

@@ -49,10 +49,7 @@ public class Rules : Play
         Walk(6, -3);
         Game.Wait(2.2f);
         Assert.Equal(Ending(ending), Get<TextMeshProUGUI>("EndingText").text);
-        Game.Click("OnButtonClickLoadMenu");
-        Game.Wait(1.1f);
-        Game.Click("OnButtonClickLoadNextLevel");
-        Game.Wait(1.1f);
+        NewRunFromTheMenu();
         Walk(6, 4);
         Game.Wait(2.2f);
         Assert.Equal(2, Scene);
