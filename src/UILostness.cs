@@ -45,7 +45,7 @@ public class UILostness : MonoBehaviour
         currentBattery = playerManager.GetComponent<PlayerManager>().currentBattery;
 
         currentBattery = maxBattery;  // Start with full battery
-        UpdateLostnesshUI();
+        UpdateLostnessUI();
         UpdateBatteryUI();
     }
 
@@ -73,7 +73,7 @@ public class UILostness : MonoBehaviour
         // Reduce current lostness by the damage amount
         currentLostness -= amount;
         currentLostness = Mathf.Clamp(currentLostness, 0, maxLostness);  // Ensure lostness stays within bounds
-        UpdateLostnesshUI();
+        UpdateLostnessUI();
     }
 
     public void Heal(float amount)
@@ -81,10 +81,10 @@ public class UILostness : MonoBehaviour
         // Increase current lostness by the healing amount
         currentLostness += amount;
         currentLostness = Mathf.Clamp(currentLostness, 0, maxLostness);  // Ensure lostness stays within bounds
-        UpdateLostnesshUI();
+        UpdateLostnessUI();
     }
 
-    private void UpdateLostnesshUI()
+    private void UpdateLostnessUI()
     {
         // Start the coroutine to smoothly change the slider value
         StartCoroutine(SmoothSliderTransition(lostnessSlider.value, currentLostness / maxLostness));
