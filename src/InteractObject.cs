@@ -8,8 +8,7 @@ public class InteractObject : MonoBehaviour
     {
         if (playerInRange && Input.GetButtonDown("Fire1"))
         {
-            LevelManager result = FindObjectOfType<LevelManager>();
-            result.PlayerInteraction(this.gameObject);
+            FindObjectOfType<LevelManager>().PlayerInteraction(this.gameObject);
         }
     }
 
