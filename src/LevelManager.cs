@@ -41,22 +41,22 @@ public class LevelManager : MonoBehaviour
         alteredObjects.Clear();
 
          // Copy of the candidates that can still be altered
-        List<GameObject> alteredObjectsCopy = new List<GameObject>(interactiveObjects);
+        List<GameObject> candidateObjects = new List<GameObject>(interactiveObjects);
         
 
         // Up to maxChanges objects are altered
         for (int i = 0; i < maxChanges; i++)
         {
             // Ensure there are objects left to alter
-            if (alteredObjectsCopy.Count == 0) break;
+            if (candidateObjects.Count == 0) break;
 
             // Select a random object
-            int randomIndex = Random.Range(0, alteredObjectsCopy.Count);
-            GameObject selectedObject = alteredObjectsCopy[randomIndex];
+            int randomIndex = Random.Range(0, candidateObjects.Count);
+            GameObject selectedObject = candidateObjects[randomIndex];
 
             selectedObject.SetActive(false);
             alteredObjects.Add(selectedObject);
-            alteredObjectsCopy.RemoveAt(randomIndex);
+            candidateObjects.RemoveAt(randomIndex);
         }
     }
 
