@@ -1,4 +1,4 @@
-// One test a job of shared/jobs.md, through the example's scenes as the game starts them.
+// One test a job that the game offers, through the example's scenes as the game starts them.
 using System.Collections.Generic;
 using System.Linq;
 using TMPro;
@@ -9,7 +9,7 @@ using Xunit;
 
 public class Jobs : Play
 {
-    [Fact] // jobs 16, 2 and 1
+    [Fact]
     public void EndingShowsThenTheMenuNamesIt()
     {
         Game.Start(0);
@@ -24,7 +24,7 @@ public class Jobs : Play
         Assert.Equal("It could be... DRIP FLASHLIGHT ", Get<TextMeshProUGUI>("Endings").text);
     }
 
-    [Fact] // job 1
+    [Fact]
     public void MenuBackgroundTurnsBackAtBothEnds()
     {
         Game.Start(0);
@@ -34,7 +34,7 @@ public class Jobs : Play
         Assert.Equal(new[] { "background0", "background1", "background2", "background1", "background0", "background1" }, shown);
     }
 
-    [Fact] // job 2
+    [Fact]
     public void MenuButtonsLoadAfterTheTransitionAndQuit()
     {
         Game.Start(0);
@@ -48,7 +48,7 @@ public class Jobs : Play
         Assert.Equal(1, Scene);
     }
 
-    [Fact] // job 3
+    [Fact]
     public void SettingsListTheResolutionsAndApplyTheChoices()
     {
         Game.Start(0);
@@ -62,7 +62,7 @@ public class Jobs : Play
         Assert.Equal(3, QualitySettings.level);
     }
 
-    [Fact] // job 4
+    [Fact]
     public void PlayerTurnsWalksAlongItsFacingAndFacesThePointer()
     {
         Game.Start(1);
@@ -84,7 +84,7 @@ public class Jobs : Play
         Assert.Equal(180, player.eulerAngles.z, 2);
     }
 
-    [Fact] // job 5
+    [Fact]
     public void WalkingIntoTheFlashlightEquipsIt()
     {
         Game.Start(1);
@@ -109,7 +109,7 @@ public class Jobs : Play
         Assert.Equal(0.76, flashlight.position.y - player.position.y, 2);
     }
 
-    [Fact] // job 6
+    [Fact]
     public void FlashlightTurnsToThePointerOnceEquipped()
     {
         Game.Start(1);
@@ -124,7 +124,7 @@ public class Jobs : Play
         Assert.Equal((Mathf.Atan2(to.y, to.x) * Mathf.Rad2Deg + 270) % 360, flashlight.eulerAngles.z, 2);
     }
 
-    [Fact] // job 7
+    [Fact]
     public void BatteryDrainsThenLostnessFallsToItsEnding()
     {
         Game.Start(1);
@@ -142,7 +142,7 @@ public class Jobs : Play
         Assert.Equal(Ending(1), Get<TextMeshProUGUI>("EndingText").text);
     }
 
-    [Fact] // job 8
+    [Fact]
     public void ChargerBringsTheDeadLightBack()
     {
         Game.Start(1);
@@ -156,7 +156,7 @@ public class Jobs : Play
         Assert.True(Get<Slider>("Battery").value > 0);
     }
 
-    [Fact] // job 9
+    [Fact]
     public void DialogShowsInsideItsTriggerOnly()
     {
         Game.Start(1);
@@ -168,7 +168,7 @@ public class Jobs : Play
         Assert.False(Find("DialogPanel").activeSelf);
     }
 
-    [Fact] // job 10, and the time limit waits while paused
+    [Fact]
     public void CancelPausesEvenTheTimeLimitUntilResumed()
     {
         Game.Start(1);
@@ -189,7 +189,7 @@ public class Jobs : Play
         Assert.Equal(1, Scene);
     }
 
-    [Fact] // job 11
+    [Fact]
     public void TimeLimitEndsTheLevel()
     {
         Game.Start(1);
@@ -199,7 +199,7 @@ public class Jobs : Play
         Assert.Equal(Ending(0), Get<TextMeshProUGUI>("EndingText").text);
     }
 
-    [Fact] // job 12
+    [Fact]
     public void SecretRoomIsAnEnding()
     {
         Game.Start(1);
@@ -208,7 +208,7 @@ public class Jobs : Play
         Assert.Equal(Ending(2), Get<TextMeshProUGUI>("EndingText").text);
     }
 
-    [Fact] // job 13
+    [Fact]
     public void TeleportsLoadTheNextLevelThenCountAGuessThere()
     {
         Game.Start(1);
@@ -222,7 +222,7 @@ public class Jobs : Play
         Assert.Equal(1, GameManager.instance.actualGuesses);
     }
 
-    [Fact] // job 14
+    [Fact]
     public void LevelExitSavesTheCurrentLostnessAndBattery()
     {
         Game.Start(1);
@@ -241,7 +241,7 @@ public class Jobs : Play
         Assert.Equal(2, Scene);
     }
 
-    [Fact] // job 15, and Fire1 away from every spot finds nothing
+    [Fact] // Fire1 away from every spot finds nothing, too
     public void FindingEveryHiddenDifferenceCountsOneRightGuess()
     {
         Game.Start(2);
