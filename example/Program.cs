@@ -156,7 +156,7 @@ public static class Game
         EndingSceneManager ending = Make("Ending").AddComponent<EndingSceneManager>();
         ending.endingImage = Make("EndingImage").AddComponent<Image>();
         ending.endingText = Make("EndingText").AddComponent<TextMeshProUGUI>();
-        ending.endingImages = Sprites("ending", 6);
+        ending.endingImages = Sprites("ending", endings.Length);
         ending.endingMessages = endings.Select((name, i) => $"Ending {i}: {name}").ToArray();
         Make("Buttons").AddComponent<ButtonHolder>();
     }
